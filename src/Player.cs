@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The player, as GameManager holds it.
+/// </summary>
+public class Player : MonoBehaviour {
+}
