@@ -77,10 +77,11 @@ public class Host
 
 	void ShowPanel()
 	{
-		if (TopPanel == shownPanel)
+		GameObject top = TopPanel;
+		if (top == shownPanel)
 			return;
-		shownPanel = TopPanel;
-		Console.WriteLine("panel: " + shownPanel.name);
+		shownPanel = top;
+		Console.WriteLine("panel: " + top.name);
 	}
 
 	/// <summary>What a touch reaches: an active object with an enabled BoxCollider in the top panel.</summary>

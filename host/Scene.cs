@@ -6,7 +6,8 @@ using UnityEngine;
 
 public static class Scene
 {
-	static readonly string[] tools = { "CottonSwab", "Injection", "Cream1", "Spray1", "Laser1", "Spray2", "Laser2", "IcePack", "Cream2" };
+	/// <summary>The shelf tools, in the order EnableNextItem names them.</summary>
+	public static readonly string[] tools = { "CottonSwab", "Injection", "Cream1", "Spray1", "Laser1", "Spray2", "Laser2", "IcePack", "Cream2" };
 
 	/// <summary>Builds the persistent objects and returns them; the panel prefabs hang on the navigation.</summary>
 	public static List<GameObject> Build()

@@ -12,7 +12,6 @@ using Xunit;
 /// </summary>
 public sealed class Session : IDisposable
 {
-	static readonly string[] tools = { "CottonSwab", "Injection", "Cream1", "Spray1", "Laser1", "Spray2", "Laser2", "IcePack", "Cream2" };
 	readonly StringWriter output = new StringWriter();
 	public readonly Host host;
 
@@ -39,7 +38,7 @@ public sealed class Session : IDisposable
 	public T Get<T>(string name) => host.Find(name).GetComponent<T>();
 
 	/// <summary>The shelf tools that can be picked up.</summary>
-	public string[] Offered() => tools.Where(tool => Get<BoxCollider>(tool).enabled).ToArray();
+	public string[] Offered() => Scene.tools.Where(tool => Get<BoxCollider>(tool).enabled).ToArray();
 
 	public void OpenTreatment(int character, int pose, int tattoo)
 	{

@@ -56,7 +56,7 @@ namespace UnityEngine
 			List<MonoBehaviour> fresh;
 			while ((fresh = Running().FindAll(b => !b.started)).Count > 0)
 				foreach (MonoBehaviour behaviour in fresh)
-					if (!behaviour.started && Live(behaviour))
+					if (Live(behaviour))
 					{
 						behaviour.started = true;
 						Messages.Call(behaviour, "Start", null);
