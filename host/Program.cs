@@ -61,7 +61,9 @@ public class Host
 				pressed = null;
 				break;
 			case "wait":
-				PlayerLoop.Run(float.Parse(name, CultureInfo.InvariantCulture));
+				if (!float.TryParse(name, CultureInfo.InvariantCulture, out float seconds))
+					goto default;
+				PlayerLoop.Run(seconds);
 				ShowPanel();
 				return;
 			case "show":

@@ -66,6 +66,16 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void WaitWithNoReadableNumberAnswersWithTheCommandsAndTheGameGoesOn()
+	{
+		using var game = new Session();
+		game.Do("click Play");
+		Assert.Contains("commands:", game.Do("wait"));
+		Assert.Contains("commands:", game.Do("wait x"));
+		Assert.Equal("SelectionScene", game.Panel);
+	}
+
+	[Fact]
 	public void RatingWithNoStarTappedGoesToMail()
 	{
 		using var game = new Session();
