@@ -25,6 +25,7 @@ public class ApplyCream1Tube : MonoBehaviour
 		void OnPress (bool press)
 		{
 				if (press == true) {
+						CancelInvoke ("ResetImage");
 						this.gameObject.GetComponent<UITexture> ().mainTexture = creamtube;
 						this.gameObject.GetComponent<UITexture> ().MakePixelPerfect ();
 						transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);

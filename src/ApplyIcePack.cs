@@ -23,6 +23,7 @@ public class ApplyIcePack : MonoBehaviour {
 	{
 		if (press)
 		{
+			CancelInvoke ("ResetImage");
 			gameObject.GetComponent<UITexture>().mainTexture = ice;
 			gameObject.GetComponent<UITexture>().MakePixelPerfect();
 			// MakePixelPerfect resets the scale, so the 1.2 display scale is reapplied after it.

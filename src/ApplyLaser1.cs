@@ -24,6 +24,7 @@ public class ApplyLaser1 : MonoBehaviour {
 	}
 	
 	public void OnParentPress () {
+		CancelInvoke ("ResetImage");
 		Singleton<SoundManager>.Instance.PlayLaserApplySound();
 		laserParticle.emit = true;
 		laserOnScreen.SetActive(true);

@@ -21,6 +21,7 @@ public class ApplyLaser2 : MonoBehaviour {
 	}
 	
 	public void OnParentPress () {
+		CancelInvoke ("ResetImage");
 		Singleton<SoundManager>.Instance.PlayLaserApplySound();
 		laserParticle.emit = true;
 		laserOnScreen.SetActive(true);

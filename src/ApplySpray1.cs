@@ -24,6 +24,7 @@ public class ApplySpray1 : MonoBehaviour {
 	{ 
 		if (press)
 		{
+			CancelInvoke ("ResetImage");
 			sprayParticle.emit = true;
 			gameObject.GetComponent<UITexture>().mainTexture = spray;
 			gameObject.GetComponent<UITexture>().MakePixelPerfect();

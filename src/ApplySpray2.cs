@@ -22,6 +22,7 @@ public class ApplySpray2 : MonoBehaviour {
 	}
 	
 	public void OnParentPress () {
+		CancelInvoke ("ResetImage");
 		Singleton<SoundManager>.Instance.PlaySpraySound();
 		sprayParticle.emit = true;
 		spray2OnScreen.SetActive(true);

@@ -53,6 +53,7 @@ public class InjectionScript : MonoBehaviour {
 
 	public void OnParentPress()
 	{
+		CancelInvoke ("ResetImages");
 		injectionNeedle.SetActive (true);
 		injectionTable.SetActive (false);
 		injectionBase.SetActive (true);

@@ -123,6 +123,8 @@ public class JobTests
 		Assert.Contains("particles: ShineParticles", game.Use("CottonSwab", "CottonSwabArea"));
 		Assert.Equal(new[] { "Injection" }, game.Offered());
 
+		game.PressAgain("Injection");
+		Assert.True(game.Find("InjectionNeedle").activeSelf);
 		game.Do("press Injection", "drag InjectionPoint", "wait 1.5", "release", "wait 1");
 		Assert.Equal(1f, fluid.fillAmount);
 		Assert.Empty(game.Offered());
@@ -130,6 +132,8 @@ public class JobTests
 		Assert.True(fluid.fillAmount <= 0f);
 		Assert.Equal(new[] { "Cream1" }, game.Offered());
 
+		game.PressAgain("Cream1");
+		Assert.Equal("creamTube", game.Get<UITexture>("Cream1").mainTexture.name);
 		game.Do("press Cream1", "drag Cream1Area", "wait 2", "release");
 		Assert.True(game.Find("CreamDrop").activeSelf);
 		game.Use("CreamDrop", "Cream1Area");
@@ -137,24 +141,35 @@ public class JobTests
 		Assert.True(game.Find("Grid2").activeSelf);
 		Assert.Equal(game.Find("Cream1Slot").transform.position, game.Find("Cream1").transform.position);
 
+		game.PressAgain("Spray1");
+		Assert.Equal("spray", game.Get<UITexture>("Spray1").mainTexture.name);
 		game.Use("Spray1", "WaterDrops");
 		Assert.Equal(0.75f, tattoo.alpha, 0.01f);
 		Assert.Equal(new[] { "Laser1" }, game.Offered());
 
+		game.PressAgain("Laser1");
+		Assert.True(game.Find("Laser1OnScreen").activeSelf);
 		game.Use("Laser1", "RedNess");
 		Assert.Equal(0.5f, tattoo.alpha, 0.01f);
 		Assert.Equal(new[] { "Spray2" }, game.Offered());
 
+		game.PressAgain("Spray2");
+		Assert.True(game.Find("Spray2OnScreen").activeSelf);
+		Assert.False(game.Find("Spray2OnTable").activeSelf);
 		game.Use("Spray2", "WaterDrops");
 		Assert.Equal(0.25f, tattoo.alpha, 0.01f);
 		Assert.Equal(new[] { "Laser2" }, game.Offered());
 		Assert.True(game.Find("Grid3").activeSelf);
 
+		game.PressAgain("Laser2");
+		Assert.True(game.Find("Laser2OnScreen").activeSelf);
 		game.Use("Laser2", "RedNess");
 		Assert.Equal(0f, tattoo.alpha, 0.01f);
 		Assert.Equal(new[] { "IcePack" }, game.Offered());
 
 		float redness = game.Get<UITexture>("RedNess").alpha;
+		game.PressAgain("IcePack");
+		Assert.Equal("ice", game.Get<UITexture>("IcePack").mainTexture.name);
 		game.Use("IcePack", "WaterDrops");
 		Assert.Equal(redness - 1f, game.Get<UITexture>("RedNess").alpha, 0.01f);
 		Assert.Equal(new[] { "Cream2" }, game.Offered());

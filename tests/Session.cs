@@ -48,6 +48,9 @@ public sealed class Session : IDisposable
 		Do("click " + character, "wait 1.5");
 	}
 
+	/// <summary>Lets go of the tool and picks it up again before its delayed reset has run, and holds it.</summary>
+	public void PressAgain(string tool) => Do("press " + tool, "release", "wait 0.2", "press " + tool, "wait 0.4");
+
 	/// <summary>Rubs the tool on the area until it is done, and lets go.</summary>
 	public string Use(string tool, string area) => Do("press " + tool, "drag " + area, "wait 4.5", "release", "wait 1.5");
 

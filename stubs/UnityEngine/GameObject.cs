@@ -119,6 +119,8 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			PlayerLoop.invokes.Add(new PlayerLoop.Invocation { target = this, method = methodName, due = PlayerLoop.time + time, rate = repeatRate });
+
+		public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(call => call.target == this && call.method == methodName);
 	}
 
 	/// <summary>
