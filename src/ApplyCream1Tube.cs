@@ -183,9 +183,9 @@ public class ApplyCream1Tube : MonoBehaviour
 
 		void ResetImage ()
 		{
-				transform.localScale = new Vector3(1.2f,1.2f,1.2f);
 				this.gameObject.GetComponent<UITexture> ().mainTexture = TableItem;
 				this.gameObject.GetComponent<UITexture> ().MakePixelPerfect ();
+				transform.localScale = new Vector3(1.2f,1.2f,1.2f);
 				buttonbg.gameObject.SetActive (false);
 		}
 
