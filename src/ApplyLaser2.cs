@@ -95,9 +95,9 @@ public class ApplyLaser2 : MonoBehaviour {
 			{
 				transform.parent.localScale = new Vector3(1.2f,1.2f,1.2f);
 			}
-			// The bar rises 0.0065 per step while the area needs 400 steps of 0.0025 to pass 1, so
-			// the bar fills well before the area completes.
-			progressBar.gameObject.GetComponent<UIProgressBar>().value += 0.0065f;
+			// The area goes on from about 0.5, where the first laser left it, so it needs about 200
+			// steps of 0.0025 to pass 1, the bar's 200 steps of 0.005.
+			progressBar.gameObject.GetComponent<UIProgressBar>().value += 0.005f;
 			other.gameObject.GetComponent<UITexture>().alpha+=0.0025f;
 			if(other.gameObject.GetComponent<UITexture>().alpha>1)
 			{
