@@ -51,6 +51,7 @@ public class SelectionScreenPanel : BasePanel {
         Singleton<GameManager>.Instance.selectedCharacterIndex = tempCount;
 
         // The 1.5 second delay lets the selection particles play before the next panel is pushed.
+        CancelInvoke("SwitchPanel");
         Invoke("SwitchPanel", 1.5f);
     }
 
