@@ -119,7 +119,7 @@ public class TattuRemoverPanel : BasePanel {
                 cream2.transform.localPosition = new Vector3(-227f, 32, 0);
 
                 waterDrops.transform.localEulerAngles = new Vector3(0,0,0);
-                waterDrops.gameObject.GetComponent<UITexture>().aspectRatio = 0.5168539f;
+                waterDrops.gameObject.GetComponent<UITexture>().aspectRatio = 0.6428571f;
                 waterDrops.gameObject.GetComponent<UITexture>().height = 224;
                 waterDrops.gameObject.GetComponent<UITexture>().width = 144;
                 waterDrops.transform.localPosition = new Vector3(-224f, 0f, 0);
