@@ -9,13 +9,13 @@ public class ApplyCreamDrop : MonoBehaviour {
     private bool pressed;
     public GameObject progressBar;
     private bool isProgressBar;
-    private bool cottonDone;
+    private bool creamDone;
 
 
     // Use this for initialization
      void Start()
     {
-        cottonDone = false;
+        creamDone = false;
         isProgressBar = false;
     }
 
@@ -25,7 +25,7 @@ public class ApplyCreamDrop : MonoBehaviour {
         {
             pressed = true;
 
-            if (cottonDone == false)
+            if (creamDone == false)
             {
                 gesture.SetActive(false);
             }
@@ -46,7 +46,7 @@ public class ApplyCreamDrop : MonoBehaviour {
         }
         else
         {
-            if (cottonDone == false)
+            if (creamDone == false)
             {
                 gesture.SetActive(true);
             }
@@ -75,7 +75,7 @@ public class ApplyCreamDrop : MonoBehaviour {
             // end, which ends further trigger callbacks.
             if (other.gameObject.GetComponent<UITexture>().alpha > 1f)
             {
-                cottonDone = true;
+                creamDone = true;
                 progressBar.transform.parent.gameObject.SetActive(false);
                 Singleton<SoundManager>.Instance.StopInGameLoop();
     
