@@ -47,8 +47,7 @@ public class SelectionScreenPanel : BasePanel {
     public void OnCharacterSelection(string characterName) {
         EmitSelectionParticle.Instance.EmitTheParticles();
         // The tapped item's name must be a plain integer index, or int.Parse throws.
-        int tempCount = int.Parse(characterName);
-        Singleton<GameManager>.Instance.selectedCharacterIndex = tempCount;
+        Singleton<GameManager>.Instance.selectedCharacterIndex = int.Parse(characterName);
 
         // The 1.5 second delay lets the selection particles play before the next panel is pushed.
         CancelInvoke("SwitchPanel");
@@ -66,7 +65,6 @@ public class SelectionScreenPanel : BasePanel {
     /// Activating the uigid child component
     /// </summary>
     public void ActiveCenterOnChild() {
-        UICenterOnChild selctionGridComponent = selectionGrid.GetComponent<UICenterOnChild>();
-        selctionGridComponent.enabled = true;
+        selectionGrid.GetComponent<UICenterOnChild>().enabled = true;
     }
 }
